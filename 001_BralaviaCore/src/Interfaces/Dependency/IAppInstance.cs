@@ -1,0 +1,8 @@
+namespace Bralavia.Core.Interfaces.Dependency
+{
+    public interface IAppInstance
+    {
+        string AppName { get; }
+        bool IsRunning();
+    }
+}

@@ -1,0 +1,6 @@
+namespace Bralavia.Core.UseCases.Dtos
+{
+    public class OutputDto
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using Bralavia.Core.UseCases.Interfaces;
+
+namespace Bralavia.Core.UseCases.Entities
+{
+    public class MessageError : Message, IMessageError
+    {
+        public string Code { get; set; }
+    }
+}
