@@ -21,6 +21,8 @@ namespace Bralavia.Core.Entities
 
         public string ArchiveDateFormat { get; set; }
 
+        public string Application { get; set; }
+
         public LogConfiguration()
         {
             MaxArchiveFiles = LoggerEnums.DefaultMaxArchiveFiles;

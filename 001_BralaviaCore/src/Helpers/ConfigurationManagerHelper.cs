@@ -4,7 +4,7 @@ using System.Configuration;
 using System.IO;
 using System.Linq;
 using System.Xml;
-using Bralavia.Core.Adapters.Interfaces;
+using Bralavia.Core.Interfaces.Logger;
 
 namespace Bralavia.Core.Helpers
 {

@@ -1,7 +1,7 @@
 using System;
 using System.Security.Cryptography;
 using System.Text;
-using Bralavia.Core.Adapters.Interfaces;
+using Bralavia.Core.Interfaces.Logger;
 using Bralavia.Core.Interfaces;
 
 namespace Bralavia.Core.Helpers

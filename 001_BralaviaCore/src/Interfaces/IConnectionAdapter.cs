@@ -5,7 +5,7 @@ namespace Bralavia.Core.Interfaces
     /// <summary>
     /// Connection
     /// </summary>
-    public interface IConnectionAdapter
+    public interface IConnectionAdapter : Database.IConnectionAdapter
     {
         /// <summary>
         /// Returns the status of the Connection

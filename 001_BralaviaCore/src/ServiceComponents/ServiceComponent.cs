@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 using System.Threading.Tasks;
-using Bralavia.Core.Facades.Interfaces;
+using Bralavia.Core.Services.Enums;
 using Bralavia.Core.Helpers;
 using Bralavia.Core.Interfaces;
 using Bralavia.Core.Interfaces.ServiceComponent;
@@ -14,14 +14,14 @@ namespace Bralavia.Core.ServiceComponents
     /// </summary>   
     public abstract class ServiceComponent : IServiceComponent
     {
-        private delegate bool EventHandler(Constants.Components.Core.Service.Component.CtrlType sig);
+        private delegate bool EventHandler(CtrlType sig);
 
         /// <summary>
         /// Delegate for assign a handler for closing signal
         /// </summary>
         /// <param name="sig">Type of signal detected </param>
         /// <returns>True(Do not close component) | False(Close component)</returns>
-        public delegate bool OnCloseHandlerDelegate(Constants.Components.Core.Service.Component.CtrlType sig);
+        public delegate bool OnCloseHandlerDelegate(CtrlType sig);
 
         /// <summary>
         /// Import the SetConsoleCtrlHandler function from the KERNEL32 dll. 
@@ -57,10 +57,10 @@ namespace Bralavia.Core.ServiceComponents
         /// </summary>
         /// <param name="sig">Type of signal detected</param>
         /// <returns>True(Do not close component) | False(Close component)</returns>
-        public virtual bool CloseHandler(Constants.Components.Core.Service.Component.CtrlType sig){
+        public virtual bool CloseHandler(CtrlType sig){
             if (Configuration.Logger !=null) 
             {
-                Configuration.Logger.Message("Detect close handler type:" + Enum.GetName(typeof(Constants.Components.Core.Service.Component.CtrlType), sig));             
+                Configuration.Logger.Message("Detect close handler type:" + Enum.GetName(typeof(CtrlType), sig));             
             }
             
             if (CommonService != null)

@@ -1,4 +1,4 @@
-using Bralavia.Core.Adapters.Interfaces;
+using Bralavia.Core.Interfaces.Logger;
 using Bralavia.Core.Adapters.Services.ConsoleBuilder;
 using Bralavia.Core.Interfaces;
 using Bralavia.Core.Interfaces.ServiceComponent;

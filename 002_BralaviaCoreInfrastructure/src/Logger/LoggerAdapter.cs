@@ -3,9 +3,9 @@ namespace Bralavia.Core.Infrastructure.Logger
     using System;
     using System.Data;
 
-    using global::Bralavia.Core.Adapters.Dtos;
+    using global::Bralavia.Core.Entities;
     using global::Bralavia.Core.Adapters.Enums;
-    using global::Bralavia.Core.Adapters.Interfaces;
+    using global::Bralavia.Core.Interfaces.Logger;
     using global::Bralavia.Core.Adapters.Trace;
     using global::Bralavia.Core.Infrastructure.Helpers;
     using global::Bralavia.Database;
@@ -48,13 +48,13 @@ namespace Bralavia.Core.Infrastructure.Logger
             _applicationMode = LevelsLog.Error;
         }
 
-        public LoggerAdapter(LogConfigurationDto configuration)
+        public LoggerAdapter(LogConfiguration configuration)
             : this()
         {
             Initialize(configuration);
         }
 
-        public void Initialize(LogConfigurationDto configuration)
+        public void Initialize(LogConfiguration configuration)
         {
             // Initialization happens once; later calls are ignored even with a different
             // configuration, so the listener is never registered twice.
@@ -160,12 +160,12 @@ namespace Bralavia.Core.Infrastructure.Logger
             Write(LevelsLog.Error, messageErrorValue, args);
         }
 
-        public void Warn(string messageWarnValue)
+        public void Warning(string messageWarnValue)
         {
             Write(LevelsLog.Warning, messageWarnValue);
         }
 
-        public void Warn(string messageWarnValue, params object[] args)
+        public void Warning(string messageWarnValue, params object[] args)
         {
             Write(LevelsLog.Warning, messageWarnValue, args);
         }

@@ -4,14 +4,14 @@ using System.Text;
 using System.Collections.Generic;
 using Bralavia.Core.Interfaces.Logger;
 using Bralavia.Core.Interfaces.Validator;
-using Bralavia.Core.Infrastructure.Validator;
 using Bralavia.Core.Entities;
-using Bralavia.Core.Infrastructure.Helpers;
+using Bralavia.Core.Adapters.Helpers;
 
 using NLog;
 using NLog.Config;
 using NLog.Targets;
 using NLog.Layouts;
+using ILogger = Bralavia.Core.Interfaces.Logger.ILogger;
 
 namespace Bralavia.Core.Infrastructure.Logger
 {

@@ -1,6 +1,6 @@
 namespace Bralavia.Core.Infrastructure.Services
 {
-    using Core.Adapters.Interfaces;
+    using Core.Interfaces.Logger;
     using Core.Interfaces;
     using Core.Interfaces.Services;
     using Core.Services.Dtos;

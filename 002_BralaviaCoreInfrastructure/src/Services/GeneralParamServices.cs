@@ -1,4 +1,4 @@
-using Bralavia.Core.Adapters.DataAccess;
+using Bralavia.Core.Entities;
 using Bralavia.Core.Infrastructure.Services.Interfaces;
 using Bralavia.Core.Interfaces;
 

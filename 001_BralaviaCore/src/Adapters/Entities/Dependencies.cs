@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Bralavia.Core.Adapters.Interfaces;
-using Bralavia.Core.ExtensionMethods;
+using Bralavia.Core.Helpers;
 
 namespace Bralavia.Core.Adapters.Entities
 {

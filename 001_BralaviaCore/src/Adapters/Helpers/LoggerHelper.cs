@@ -1,6 +1,6 @@
 using NLog;
-using Bralavia.Core.Adapters.Dtos;
-using Bralavia.Core.Adapters.Enums;
+using Bralavia.Core.Entities;
+using Bralavia.Core.Enums;
 
 namespace Bralavia.Core.Adapters.Helpers
 {
@@ -9,7 +9,7 @@ namespace Bralavia.Core.Adapters.Helpers
     /// </summary>
     public static class LoggerHelper
     {
-        public static LogLevel GetLogLevel(this LogConfigurationDto configuration)
+        public static LogLevel GetLogLevel(this LogConfiguration configuration)
         {
             // Any value not listed, Trace included, maps to LogLevel.Trace, the most verbose
             // level. A null configuration throws NullReferenceException.

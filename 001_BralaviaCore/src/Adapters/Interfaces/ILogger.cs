@@ -1,5 +1,5 @@
 using System;
-using Bralavia.Core.Adapters.Dtos;
+using Bralavia.Core.Entities;
 
 namespace Bralavia.Core.Adapters.Interfaces
 {
@@ -21,7 +21,7 @@ namespace Bralavia.Core.Adapters.Interfaces
         /// <summary>
         /// Inicializar el logger
         /// </summary>
-        void Initialize(LogConfigurationDto configuration);
+        void Initialize(LogConfiguration configuration);
 
         /// <summary>
         /// Registra una excepción

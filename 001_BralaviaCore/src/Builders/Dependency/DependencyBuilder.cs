@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Unity;
-using Bralavia.Constants.Components;
 using Bralavia.Core.Enums;
 using Bralavia.Core.Interfaces.Dependency;
 using Bralavia.Core.Services.Dependency;

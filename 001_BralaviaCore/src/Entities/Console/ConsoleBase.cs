@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using Bralavia.Core.Builders.Console;
-using Bralavia.Core.Interfaces;
 using Bralavia.Core.Interfaces.Builders;
 using Bralavia.Core.Interfaces.Console;
 using Bralavia.Core.Interfaces.Database;

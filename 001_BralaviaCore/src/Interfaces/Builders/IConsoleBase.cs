@@ -10,7 +10,7 @@ namespace Bralavia.Core.Interfaces.Builders
     {
         void ApplyArgsSettings<S>(S consoleArgsSettings, Action<string, bool> onLogMessage) where S : class;
 
-        void AddHeaderLog<T>(T settings) where T : class, ILogSettings, IDataConnection;
+        void AddHeaderLog<T>(T settings) where T : class, Logger.ILogSettings, Database.IDataConnection;
 
         void CheckTokenExecution(Action<string, int> onErrorMessageWithExit);
 

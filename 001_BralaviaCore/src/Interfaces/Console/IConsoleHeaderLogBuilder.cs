@@ -9,6 +9,6 @@ namespace Bralavia.Core.Interfaces.Console
   /// </summary>
   public interface IConsoleHeaderLogBuilder
   {
-    StringBuilder Create<T>(T settings) where T : ILogSettings, IDataConnection;
+    StringBuilder Create<T>(T settings) where T : Logger.ILogSettings, Database.IDataConnection;
   }
 }

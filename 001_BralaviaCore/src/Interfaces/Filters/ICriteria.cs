@@ -1,3 +1,5 @@
+using Bralavia.Core.Interfaces.Filter;
+
 namespace Bralavia.Core.Interfaces.Filters
 {
     /// <summary>

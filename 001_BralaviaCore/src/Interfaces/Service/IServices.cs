@@ -1,5 +1,5 @@
 using System;
-using Bralavia.Constants.Components.Core.Service.Component;
+using Bralavia.Core.Services.Enums;
 
 namespace Bralavia.Core.Interfaces.Service
 {

@@ -1,4 +1,4 @@
-using Bralavia.Core.Adapters.Interfaces;
+using Bralavia.Core.Interfaces.Logger;
 
 namespace Bralavia.Core.Interfaces.Services
 {

@@ -1,4 +1,4 @@
-using Bralavia.Core.Adapters.Interfaces;
+using Bralavia.Core.Interfaces.Logger;
 using Bralavia.Core.Interfaces;
 
 namespace Bralavia.Core.Services.Dtos

@@ -1,4 +1,4 @@
-using Microsoft.Practices.Unity;
+using Unity;
 using Bralavia.Core.Adapters.Enums;
 using Bralavia.Core.Adapters.Interfaces;
 

@@ -1,4 +1,4 @@
-using Bralavia.Core.Adapters.Dtos;
+using Bralavia.Core.Entities;
 
 namespace Bralavia.Core.Adapters.Interfaces.Validator
 {
@@ -7,7 +7,7 @@ namespace Bralavia.Core.Adapters.Interfaces.Validator
         /// <summary>
         /// Inicializar el logger
         /// </summary>
-        void Initialize(LogConfigurationDto logConfiguration);
+        void Initialize(LogConfiguration logConfiguration);
 
     }
 }

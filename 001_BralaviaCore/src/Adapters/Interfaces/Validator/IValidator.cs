@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Bralavia.Core.Adapters.Dtos;
+using Bralavia.Core.Entities;
 
 namespace Bralavia.Core.Adapters.Interfaces.Validator
 {
@@ -12,6 +12,6 @@ namespace Bralavia.Core.Adapters.Interfaces.Validator
 
         bool IsValid { get; }
 
-        List<ErrorMessage> Errors { get; }
+        List<MessageError> Errors { get; }
     }
 }

@@ -2,7 +2,7 @@ using System;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
-using Bralavia.Core.Adapters.Interfaces;
+using Bralavia.Core.Interfaces.Logger;
 
 namespace Bralavia.Core.Adapters.Services.ConsoleBuilder
 {
