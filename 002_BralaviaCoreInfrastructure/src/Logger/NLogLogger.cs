@@ -116,9 +116,9 @@ namespace Bralavia.Core.Infrastructure.Logger
             {
                 StringBuilder errorMessage = new StringBuilder();
                 this._validator.Errors.ForEach(obj => errorMessage.AppendLine(obj.Value));
-                // AppendLine leaves a trailing newline; removing two characters assumes it is
-                // "\r\n", so the message ends at the last error text.
-                throw new System.IO.InvalidDataException(errorMessage.Remove(errorMessage.Length - 2, 2).ToString());
+                // AppendLine leaves a trailing newline; removing it makes the message end at the
+                // last error text.
+                throw new System.IO.InvalidDataException(errorMessage.Remove(errorMessage.Length - Environment.NewLine.Length, Environment.NewLine.Length).ToString());
             }
         }
 
