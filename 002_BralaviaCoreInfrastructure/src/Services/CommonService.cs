@@ -98,9 +98,8 @@ namespace Bralavia.Core.Infrastructure.Services
                                                _connection.Version,
                                                "STOPPING");
 
-                // Reset leaves the event unsignalled, the same state the constructor creates, so
-                // this call does not signal anything waiting on it.
-                _stopEvent.Reset();
+                // Signals the stop event, so the running wait started by Start ends.
+                _stopEvent.Set();
                 // Each half-second pause makes Stop block its caller for about one second in
                 // total.
                 Thread.Sleep(500);
