@@ -26,8 +26,9 @@ namespace Bralavia.Core.Builders.Console
 
     public void CopyIfNeeded(Action<string, bool> onLogMessage)
     {
-      // Acts only when no config file exists, so an existing file is never overwritten.
-      if (!_configuration.HasFile)
+      // Acts only when no config file exists, so an existing file is never overwritten. The file
+      // itself is checked, as Mono's Configuration.HasFile is true for a missing file too.
+      if (!File.Exists(_configuration.FilePath))
       {
         // E.g. config "App.exe.config" is seeded from "Sample_App.exe.config" in the current path.
         var filePath = Path.Combine(LocationHelper.CurrentPath, "Sample_" + Path.GetFileName(_configuration.FilePath));
