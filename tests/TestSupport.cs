@@ -4,11 +4,6 @@ using System.IO;
 using System.Threading;
 using Bralavia.Core.Infrastructure.Services;
 using Bralavia.Core.Interfaces;
-using Xunit;
-
-// NLog's configuration, the console, System.Diagnostics.Trace and the product logger are
-// process-wide, so the tests run one at a time.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Bralavia.Core.Tests
 {
