@@ -30,6 +30,7 @@ namespace Bralavia.Logger
         {
             Directory.CreateDirectory(path);
             FileName = Path.Combine(path, fileName + ".log");
+            File.AppendAllText(FileName, string.Empty);
         }
 
         public void Write(string level, string message)

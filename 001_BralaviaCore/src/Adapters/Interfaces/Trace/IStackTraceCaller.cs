@@ -8,8 +8,6 @@ namespace Bralavia.Core.Adapters.Interfaces.Trace
     /// </summary>
     public interface IStackTraceCaller : IEnumerable<ITraceRegister>
     {
-        void Push(ITraceRegister item);
-
         /// <summary>
         /// Push an item to the Stack as a register with the caller's details.
         /// </summary>
@@ -18,10 +16,5 @@ namespace Bralavia.Core.Adapters.Interfaces.Trace
             [CallerMemberName] string memberName = "",
             [CallerFilePath] string sourceFilePath = "",
             [CallerLineNumber] int sourceLineNumber = 0);
-
-        /// <summary>
-        /// Returns the registers, newest first, and empties the stack.
-        /// </summary>
-        string ToString(bool clear);
     }
 }
