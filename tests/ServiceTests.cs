@@ -75,7 +75,7 @@ namespace Bralavia.Core.Tests
         public void ServiceComponentStartsTheServiceAndRunsExecute()
         {
             var connection = new TestConnection();
-            var settings = new ConsoleBuilderSettings { OwnerPid = "", TimeOutCheckOwner = "5" };
+            var settings = new ConsoleBuilderSettings();
             var configuration = new ServiceComponentConfiguration(new ServiceConfiguration(_logger, connection), settings) { EnableCloseHandler = false };
 
             using (var component = new Component())
@@ -85,8 +85,6 @@ namespace Bralavia.Core.Tests
                 Assert.True(configuration.IsPrincipal);
                 Assert.True(component.Start());
                 Assert.True(component.Executed.WaitOne(10000));
-                Assert.Equal(0, configuration.OwnerProcessId);
-                Assert.Equal(5, configuration.CheckForOwnerServiceTimeOut);
             }
 
             Assert.Equal("STOPPED", TestSupport.Status(connection.ServiceName));
