@@ -55,7 +55,9 @@ namespace Bralavia.Database
     /// </summary>
     public static class WGDB
     {
-        public static bool Initialized => !string.IsNullOrEmpty(Environment.GetEnvironmentVariable("BRALAVIA_DB"));
+        private static string ConnectionString => Environment.GetEnvironmentVariable("BRALAVIA_DB");
+
+        public static bool Initialized => !string.IsNullOrEmpty(ConnectionString);
 
         public static ConnectionState ConnectionState
         {
@@ -77,7 +79,7 @@ namespace Bralavia.Database
 
         internal static NpgsqlConnection Open()
         {
-            var connection = new NpgsqlConnection(Environment.GetEnvironmentVariable("BRALAVIA_DB"));
+            var connection = new NpgsqlConnection(ConnectionString);
             connection.Open();
             return connection;
         }

@@ -18,7 +18,7 @@ namespace Bralavia.Core.Services
 
         public bool IsPrincipal => WELVOLIA.Common.Services.IsPrincipal(Connection.ServiceName);
 
-        public bool IsPrincipalNoWait => WELVOLIA.Common.Services.IsPrincipal(Connection.ServiceName);
+        public bool IsPrincipalNoWait => IsPrincipal;
 
         public ServiceConfiguration(ILogger logger, IWgdbConnectionAdapter connection)
         {
