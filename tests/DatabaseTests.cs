@@ -9,17 +9,8 @@ namespace Bralavia.Core.Tests
         private static object Count(string group) =>
             TestSupport.Sql("SELECT count(*) FROM general_params WHERE group_key = @p0", group);
 
-        private static void Insert(Infrastructure.Services.Interfaces.IDbTrx trx, string group)
-        {
-            var command = trx.SqlConnection.CreateCommand();
-            command.Transaction = trx.SqlTransaction;
-            command.CommandText = "INSERT INTO general_params (group_key, subject_key, value) VALUES (@group, 'Row', '1')";
-            var parameter = command.CreateParameter();
-            parameter.ParameterName = "group";
-            parameter.Value = group;
-            command.Parameters.Add(parameter);
-            command.ExecuteNonQuery();
-        }
+        private static void Insert(Infrastructure.Services.Interfaces.IDbTrx trx, string group) =>
+            TestSupport.Command(trx, "INSERT INTO general_params (group_key, subject_key, value) VALUES (@p0, 'Row', '1')", group).ExecuteNonQuery();
 
         [Fact]
         public void TransactionKeepsWhatIsCommittedOnly()

@@ -3,6 +3,7 @@ using System.Data;
 using System.IO;
 using System.Threading;
 using Bralavia.Core.Infrastructure.Services;
+using Bralavia.Core.Infrastructure.Services.Interfaces;
 using Bralavia.Core.Interfaces;
 
 namespace Bralavia.Core.Tests
@@ -67,24 +68,32 @@ namespace Bralavia.Core.Tests
         }
 
         /// <summary>
-        /// Runs SQL in a committed transaction of the library's own DbTrx.
+        /// A command in the library's own DbTrx, its values bound to @p0, @p1 and so on.
+        /// </summary>
+        public static IDbCommand Command(IDbTrx trx, string sql, params object[] values)
+        {
+            var command = trx.SqlConnection.CreateCommand();
+            command.Transaction = trx.SqlTransaction;
+            command.CommandText = sql;
+            for (var i = 0; i < values.Length; i++)
+            {
+                var parameter = command.CreateParameter();
+                parameter.ParameterName = "p" + i;
+                parameter.Value = values[i];
+                command.Parameters.Add(parameter);
+            }
+
+            return command;
+        }
+
+        /// <summary>
+        /// Runs SQL in a committed transaction.
         /// </summary>
         public static object Sql(string sql, params object[] values)
         {
             using (var trx = new DbTrxFactory().Create())
             {
-                var command = trx.SqlConnection.CreateCommand();
-                command.Transaction = trx.SqlTransaction;
-                command.CommandText = sql;
-                for (var i = 0; i < values.Length; i++)
-                {
-                    var parameter = command.CreateParameter();
-                    parameter.ParameterName = "p" + i;
-                    parameter.Value = values[i];
-                    command.Parameters.Add(parameter);
-                }
-
-                var result = command.ExecuteScalar();
+                var result = Command(trx, sql, values).ExecuteScalar();
                 trx.Commit();
                 return result;
             }
