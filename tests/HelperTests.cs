@@ -6,6 +6,8 @@ using System.IO;
 using System.Threading;
 using System.Xml;
 using Bralavia.Core.Helpers;
+using Bralavia.Core.Infrastructure.Logger;
+using Bralavia.Core.Validators;
 using Xunit;
 
 namespace Bralavia.Core.Tests
@@ -45,13 +47,14 @@ namespace Bralavia.Core.Tests
         [Fact]
         public void MaskedTextUnmasksBackAndPlainTextDoesNot()
         {
-            var mask = new MaskHelper(null);
+            var mask = new MaskHelper(new NLogLogger(new LoggerValidator()));
 
             var masked = mask.Mask("secret text");
 
             Assert.NotEqual("secret text", masked);
             Assert.Equal("secret text", mask.UnMask(masked));
             Assert.Null(mask.UnMask("plain text"));
+            Assert.Null(mask.UnMask("ab"));
         }
 
         [Fact]

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using Bralavia.Core.Adapters.Trace;
 using Bralavia.Core.Builders.Logger;
 using Bralavia.Core.Entities;
 using Bralavia.Core.Entities.Console;
@@ -27,6 +28,7 @@ namespace Bralavia.Core.Tests
             Assert.StartsWith("Unit_", configuration.Name);
             Assert.Equal(configuration.Name, settings.LogName);
             Assert.Equal("10485760", settings.LogMaxArchiveSize);
+            Assert.Equal(LoggerEnums.LogLevels.Info, new LogConfigurationBuilder().Create("Unit", null).MinLevel);
         }
 
         [Fact]
@@ -152,6 +154,10 @@ namespace Bralavia.Core.Tests
             Assert.Contains("CallerFile: LoggingTests.cs", manual.ToString());
             Assert.True(logger.StackCaller.Single(r => r.CallerMessage == "    automatic").Automatic);
             Assert.DoesNotContain(logger.StackCaller, r => r.CallerMessage.Contains("after dispose"));
+            var stack = (StackTraceCaller)logger.StackCaller;
+            Assert.Contains("manual", stack.ToString(false));
+            Assert.Contains("manual", stack.ToString(true));
+            Assert.Empty(stack);
         }
     }
 }

@@ -9,6 +9,7 @@ using Bralavia.Core.Entities;
 using Bralavia.Core.Enums;
 using Bralavia.Core.Interfaces.Dependency;
 using Bralavia.Core.Interfaces.Message;
+using Bralavia.Core.Services.Dependency;
 using Bralavia.Core.UseCases.Builders;
 using Newtonsoft.Json;
 using Unity;
@@ -30,20 +31,41 @@ namespace Bralavia.Core.Tests
             [ModuleSegments.UISite] = new Dependencies(
                 new Dictionary<Type, Type> { [typeof(IFirst)] = typeof(OtherFirst) },
                 new Dictionary<Type, object> { [typeof(ISecond)] = new Second() }),
+            [ModuleSegments.WebApiSite] = new Dependencies(new Dictionary<Type, Type>(), new Dictionary<Type, object> { [typeof(ISecond)] = new Second() }),
         });
 
         [Fact]
         public void DependencyBuilderMergesTheRequestedSegmentsIntoTheContainer()
         {
-            var container = Builder().Initialize(ModuleSegments.Base | ModuleSegments.UISite);
+            var builder = Builder();
+            var container = builder.Initialize(ModuleSegments.Base | ModuleSegments.UISite);
 
             Assert.IsType<First>(container.Resolve<IFirst>());
             Assert.Same(container.Resolve<ISecond>(), container.Resolve<ISecond>());
 
             var given = new UnityContainer();
-            Builder().Initialize(given);
+            builder.Initialize(given);
             Assert.IsType<First>(given.Resolve<IFirst>());
             Assert.False(given.IsRegistered<ISecond>());
+        }
+
+        [Fact]
+        public void DependencySetsKeepTheFirstInstanceOfATypeAndTakeTypesWithoutInstances()
+        {
+            var segments = Builder().GetDependencies(ModuleSegments.UISite | ModuleSegments.WebApiSite);
+            Assert.Single(segments.InstanceDependencies);
+
+            var kept = new Second();
+            var adapters = new Adapters.Entities.Dependencies(new Dictionary<Type, Type>(), new Dictionary<Type, object> { [typeof(ISecond)] = kept });
+            adapters.Add(new Adapters.Entities.Dependencies(new Dictionary<Type, Type>(), new Dictionary<Type, object> { [typeof(ISecond)] = new Second() }));
+            Assert.Same(kept, adapters.InstancesDependencies[typeof(ISecond)]);
+
+            var container = new UnityContainer();
+            var service = new DependencyService(container);
+            service.SetDependencies(new Dependencies(new Dictionary<Type, Type>(), null));
+            service.AddDependency(typeof(IFirst), typeof(First));
+            Assert.True(service.UpdateContainer());
+            Assert.IsType<First>(container.Resolve<IFirst>());
         }
 
         [Fact]

@@ -29,8 +29,7 @@ namespace Bralavia.Core.Entities
         }
 
         /// <summary>
-        /// Merges another set: type keys already present are skipped, but a duplicate instance key
-        /// throws from Dictionary.Add.
+        /// Merges another set: type and instance keys already present are skipped.
         /// </summary>
         public void Add(IDependencies dependencies)
         {
@@ -45,7 +44,12 @@ namespace Bralavia.Core.Entities
                     TypeDependencies.Add(t);
                 }
             });
-            dependencies.InstanceDependencies.ForEach(i=>{InstanceDependencies.Add(i);});
+            dependencies.InstanceDependencies.ForEach(i=>{
+                if (!InstanceDependencies.ContainsKey(i.Key))
+                {
+                    InstanceDependencies.Add(i);
+                }
+            });
         }
     }
 }

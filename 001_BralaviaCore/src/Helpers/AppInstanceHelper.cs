@@ -34,7 +34,7 @@ namespace Bralavia.Core.Helpers
                 return !createdNew;
             }
 
-            return true;
+            return !_ownsMutex;
         }
 
         public void Dispose()

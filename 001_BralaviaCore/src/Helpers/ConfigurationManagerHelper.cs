@@ -34,6 +34,10 @@ namespace Bralavia.Core.Helpers
                     nodes[0].Attributes["value"].Value = value;
                     _logger?.Debug($"Enter ConfigurationManagerHelper.Update - change key '{key}' to value '{value}'");
                 }
+                else
+                {
+                    result = false;
+                }
                 doc.Save(filePath);
 
                 ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None).Save(ConfigurationSaveMode.Modified);

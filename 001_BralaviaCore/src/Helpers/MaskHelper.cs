@@ -38,7 +38,7 @@ namespace Bralavia.Core.Helpers
 
         public string UnMask(string itemToUnMask)
         {
-            _logger?.Debug($"Enter MaskHelper.UnMask - [itemToUnMask => {itemToUnMask.Substring(0, 3)}...]");
+            _logger?.Debug($"Enter MaskHelper.UnMask - [itemToUnMask => {itemToUnMask?.Substring(0, Math.Min(3, itemToUnMask.Length))}...]");
             try
             {
                 byte[] ToBlob = Convert.FromBase64String(itemToUnMask);

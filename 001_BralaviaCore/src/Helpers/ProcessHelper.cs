@@ -22,7 +22,10 @@ namespace Bralavia.Core.Helpers
                 process = null;
             }
 
-            return IsAlive(process);
+            using (process)
+            {
+                return IsAlive(process);
+            }
 
         }
 

@@ -70,11 +70,13 @@ namespace Bralavia.Core.Adapters.Entities
                 }
             });
 
-            // Instances are added without a key check. With Dictionary, a duplicate key throws
-            // ArgumentException partway through the merge.
+            // Instances follow the same rule, so a merge never stops partway on a duplicate key.
             dependencies.InstancesDependencies.ForEach(i =>
             {
-                this.InstancesDependencies.Add(i);
+                if (!this.InstancesDependencies.ContainsKey(i.Key))
+                {
+                    this.InstancesDependencies.Add(i);
+                }
             });
         }
     }

@@ -71,11 +71,16 @@ namespace Bralavia.Core.Adapters.Trace
         }
 
         /// <summary>
-        /// The clear flag is never read; this overload always empties the stack, newest first, and
-        /// returns an empty string if nothing was pushed.
+        /// With clear set, empties the stack while writing it, newest first; without it, leaves the
+        /// stack as ToString() does. Returns an empty string if nothing was pushed.
         /// </summary>
         public string ToString(bool clear)
         {
+            if (!clear)
+            {
+                return ToString();
+            }
+
             var strBuilder = new StringBuilder();
 
             while (_stackTraceRegister.Count > 0)

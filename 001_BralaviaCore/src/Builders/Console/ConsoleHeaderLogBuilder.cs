@@ -55,9 +55,11 @@ namespace Bralavia.Core.Builders.Console
     /// </summary>
     private static bool IsRunAsAdmin()
     {
-      var id = WindowsIdentity.GetCurrent();
-      var principal = new WindowsPrincipal(id);
-      return principal.IsInRole(WindowsBuiltInRole.Administrator);
+      using (var id = WindowsIdentity.GetCurrent())
+      {
+        var principal = new WindowsPrincipal(id);
+        return principal.IsInRole(WindowsBuiltInRole.Administrator);
+      }
     }
   }
 }

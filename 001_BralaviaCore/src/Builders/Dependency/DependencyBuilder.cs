@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Unity;
+using Bralavia.Core.Entities;
 using Bralavia.Core.Enums;
 using Bralavia.Core.Interfaces.Dependency;
 using Bralavia.Core.Services.Dependency;
@@ -70,13 +71,16 @@ namespace Bralavia.Core.Builders.Dependency
 
         if (injections == null)
         {
-          // The first matching set becomes the accumulator, and later sets are added into that
-          // same instance, so the stored dictionary entry is changed in place.
+          // A single matching set is returned as it is stored.
           injections = injection;
         }
         else
         {
-          injections.Add(injection);
+          // Sets are merged into a new one, so the stored sets stay as they were registered.
+          var merged = new Dependencies();
+          merged.Add(injections);
+          merged.Add(injection);
+          injections = merged;
         }
       }
 

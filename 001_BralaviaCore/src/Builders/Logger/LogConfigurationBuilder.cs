@@ -31,6 +31,10 @@ namespace Bralavia.Core.Builders.Logger
     public LogConfiguration Create(string ServiceName, ILogSettings logSettings)
     {
       var config = Create(ServiceName);
+      if (logSettings == null)
+      {
+        return config;
+      }
 
       // Each setting either overrides the default or is filled back with it, so the settings
       // object ends up holding the values in effect.

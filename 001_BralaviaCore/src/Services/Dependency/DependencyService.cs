@@ -169,8 +169,8 @@ namespace Bralavia.Core.Services.Dependency
         /// </summary>
         private bool ContainsType(Type type)
         {
-            return _dependencies.InstanceDependencies.ContainsKey(type) ||
-                   _dependencies.TypeDependencies.ContainsKey(type);
+            return _dependencies.InstanceDependencies?.ContainsKey(type) == true ||
+                   _dependencies.TypeDependencies?.ContainsKey(type) == true;
         }
     }
 }
