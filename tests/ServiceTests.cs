@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.Threading;
+using System.Threading.Tasks;
 using Bralavia.Core.Adapters.Services.ConsoleBuilder;
 using Bralavia.Core.Infrastructure.Logger;
 using Bralavia.Core.Infrastructure.Services;
@@ -57,6 +58,20 @@ namespace Bralavia.Core.Tests
             service.Dispose();
 
             Assert.Equal("STOPPED", TestSupport.Status(connection.ServiceName));
+        }
+
+        [Fact]
+        public void CommonServiceStartReturnsOnceStopped()
+        {
+            var connection = new TestConnection();
+            var service = new CommonService();
+            Assert.True(service.Initialise(new CommonServiceConfigurationDto { Logger = _logger, Connection = connection }));
+
+            var running = Task.Run(() => service.Start());
+            Assert.True(TestSupport.WaitFor(() => TestSupport.Status(connection.ServiceName) == "RUNNING"));
+            service.Dispose();
+
+            Assert.True(running.Wait(10000) && running.Result);
         }
 
         [Fact]

@@ -114,7 +114,8 @@ namespace Bralavia.Core.Infrastructure.Services
             }
             catch (Exception ex)
             {
-                _logger.Exception(ex);
+                // The logger is unset when the service was never initialised.
+                _logger?.Exception(ex);
                 result = false;
             }
             return result;

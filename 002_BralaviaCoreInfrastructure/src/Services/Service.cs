@@ -125,6 +125,8 @@ namespace Bralavia.Core.Infrastructure.Services
                 ServiceStatus.SetServiceStatus(this.Configuration.Connection.ServiceName, this.Configuration.Connection.LocalIP, _standBy,
                                                                                     this.Configuration.Connection.Version, "STOPPING");
 
+                // Signals the stop event, so the running wait started by Start ends.
+                _stopEvent.Set();
                 // Stop blocks for about one second in all: a 500 ms pause after each status write.
                 Thread.Sleep(500);
 
