@@ -32,18 +32,18 @@ namespace Bralavia.Core.Builders.Console
       {
         // E.g. config "App.exe.config" is seeded from "Sample_App.exe.config" in the current path.
         var filePath = Path.Combine(LocationHelper.CurrentPath, "Sample_" + Path.GetFileName(_configuration.FilePath));
-        var buidler = new StringBuilder();
+        var builder = new StringBuilder();
         if (File.Exists(filePath))
         {
           File.Copy(filePath, _configuration.FilePath);
-          buidler.AppendLine("Copying '" + filePath + "' configuration file...");
+          builder.AppendLine("Copying '" + filePath + "' configuration file...");
         }
         else
         {
-          buidler.AppendLine("'" + filePath + "' configuration file not exists.");
+          builder.AppendLine("'" + filePath + "' configuration file not exists.");
         }
         // Logged as non-error even when the sample file is absent.
-        onLogMessage?.Invoke(buidler.ToString(), false);
+        onLogMessage?.Invoke(builder.ToString(), false);
       }
     }
   }
