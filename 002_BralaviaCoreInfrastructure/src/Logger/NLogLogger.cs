@@ -99,8 +99,8 @@ namespace Bralavia.Core.Infrastructure.Logger
             _targetNLog.ArchiveAboveSize = configuration.MaxArchiveSize;
             // Single rule for every logger name; the minimum level comes from the settings, so
             // lower-severity calls are dropped by NLog.
-            LoggingRule rule2 = new LoggingRule("*", LoggerHelper.GetLogLevel(configuration), _targetNLog);
-            _configurationNLog.LoggingRules.Add(rule2);
+            LoggingRule rule = new LoggingRule("*", LoggerHelper.GetLogLevel(configuration), _targetNLog);
+            _configurationNLog.LoggingRules.Add(rule);
             // Replaces the process-wide NLog configuration, so the last Initialize call on any
             // instance decides the target and level for all of them.
             LogManager.Configuration = _configurationNLog;
