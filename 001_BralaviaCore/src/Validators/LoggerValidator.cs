@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using Bralavia.Core.Entities;
+using Bralavia.Core.Enums;
 using Bralavia.Core.Interfaces.Validator;
 
 namespace Bralavia.Core.Validators
@@ -43,15 +44,13 @@ namespace Bralavia.Core.Validators
         {
             if (_logConfiguration != null)
             {
-                // The bounds match LoggerEnums.MinValidMaxArchiveSize (100 * 1024) and the 1 to 60
-                // file range.
-                if (_logConfiguration.MaxArchiveSize < 102400)
+                if (_logConfiguration.MaxArchiveSize < LoggerEnums.MinValidMaxArchiveSize)
                 {
-                    Add(new MessageError{Code = "1", Value = string.Format("Maximun archive file size must be greater or equal than {0}. Setted value is {1}.", 102400, _logConfiguration.MaxArchiveSize) });
+                    Add(new MessageError{Code = "1", Value = string.Format("Maximun archive file size must be greater or equal than {0}. Setted value is {1}.", LoggerEnums.MinValidMaxArchiveSize, _logConfiguration.MaxArchiveSize) });
                 }
-                if (_logConfiguration.MaxArchiveFiles < 1 || _logConfiguration.MaxArchiveFiles>60)
+                if (_logConfiguration.MaxArchiveFiles < LoggerEnums.MaxArchiveFilesValidStartRange || _logConfiguration.MaxArchiveFiles>LoggerEnums.MaxArchiveFilesValidEndRange)
                 {
-                    Add(new MessageError { Code = "2", Value = string.Format("Maximun archive file count must be belongs to [{0}-{1}] range. Setted value is {2}", 1, 60, _logConfiguration.MaxArchiveFiles) });
+                    Add(new MessageError { Code = "2", Value = string.Format("Maximun archive file count must be belongs to [{0}-{1}] range. Setted value is {2}", LoggerEnums.MaxArchiveFilesValidStartRange, LoggerEnums.MaxArchiveFilesValidEndRange, _logConfiguration.MaxArchiveFiles) });
                 }
                 var driveName = Path.GetPathRoot(_logConfiguration.Path);
                 var totalFreeSpace = GetTotalFreeSpace(driveName);

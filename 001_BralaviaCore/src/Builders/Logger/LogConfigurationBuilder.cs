@@ -20,9 +20,8 @@ namespace Bralavia.Core.Builders.Logger
       config.Name = (!string.IsNullOrEmpty(ServiceName) ? ServiceName : "Bralavia") + "_" + DateTime.Now.ToString("yyyyMMdd") + "_" + Environment.MachineName + ".log";
       // The default log folder sits two levels above the executable's directory.
       config.Path = Path.Combine(Path.GetDirectoryName((Assembly.GetEntryAssembly() ?? Assembly.GetCallingAssembly()).Location), "..\\..\\LogFiles");
-      config.MaxArchiveFiles = 10;
-      // 10 * 1024 * 1024 = 10485760 bytes, i.e. 10 MB.
-      config.MaxArchiveSize = 10 * 1024 * 1024;
+      config.MaxArchiveFiles = DefaultMaxArchiveFiles;
+      config.MaxArchiveSize = DefaultMaxArchiveSize;
       config.MinLevel = LogLevels.Info;
 
       return config;
