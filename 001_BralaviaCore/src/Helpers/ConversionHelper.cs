@@ -32,7 +32,7 @@ namespace Bralavia.Core.Helpers
             }
 
             SizeUnits unit = SizeUnits.Bytes;
-            while (value > Math.Pow(1024, (int)unit + 1) && (int)unit < 4)
+            while (value > Math.Pow(1024, (int)unit + 1) && unit < SizeUnits.TB)
             {
                 unit++;
             }
@@ -47,16 +47,16 @@ namespace Bralavia.Core.Helpers
                 return string.Format("0 {0}", unit);
             }
 
-            double tempValue = value / Math.Pow(1024, (int)unit);
+            double size = value / Math.Pow(1024, (int)unit);
 
             // Bytes and KB are rounded to whole numbers; MB and above show two decimals in English
             // culture.
-            if ((int)unit < 2 || value == 0)
+            if (unit < SizeUnits.MB || value == 0)
             {
-                return string.Format("{0} {1}", tempValue.ToString("0"), unit);
+                return string.Format("{0} {1}", size.ToString("0"), unit);
             }
 
-            return string.Format("{0} {1}", tempValue.ToString("0.00", cultureEN), unit);
+            return string.Format("{0} {1}", size.ToString("0.00", cultureEN), unit);
         }
     }
 }

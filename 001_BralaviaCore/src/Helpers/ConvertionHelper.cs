@@ -42,7 +42,7 @@ namespace Bralavia.Core.Helpers
 
             var size = value / Math.Pow(1024, (int)unit);
 
-            if ((int)unit < 2 || value == 0)
+            if (unit < SizeUnits.MB || value == 0)
             {
                 return $"{size.ToString("0")} {unit}";
             }
