@@ -74,9 +74,7 @@ namespace Bralavia.Core.Adapters.Trace
 
             // The pattern is hours:minutes:seconds:microseconds with colons throughout, e.g.
             // 14:05:09:123456; DateTime resolution limits how fine the last digits are.
-            var str = $"Time: {Time.ToString("HH:mm:ss:ffffff")}, Auto: {(Automatic ? 1 : 0)}, CallerMessage: '{CallerMessage}'{callerInfo}";
-
-            return str;
+            return $"Time: {Time.ToString("HH:mm:ss:ffffff")}, Auto: {(Automatic ? 1 : 0)}, CallerMessage: '{CallerMessage}'{callerInfo}";
         }
     }
 }
