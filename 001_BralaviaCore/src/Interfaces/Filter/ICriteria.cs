@@ -3,11 +3,11 @@ namespace Bralavia.Core.Interfaces.Filter
     /// <summary>
     /// Pairs a filter with its options so queries take one criteria object.
     /// </summary>
-    public interface ICriteria<TOne, TTwo>
-         where TOne : IFilter
-         where TTwo : IOption
+    public interface ICriteria<TFilter, TOption>
+         where TFilter : IFilter
+         where TOption : IOption
     {
-        TOne Filter { get; set; }
-        TTwo Option { get; set; }
+        TFilter Filter { get; set; }
+        TOption Option { get; set; }
     }
 }

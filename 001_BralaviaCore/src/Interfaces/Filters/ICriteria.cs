@@ -5,9 +5,9 @@ namespace Bralavia.Core.Interfaces.Filters
     /// <summary>
     /// Pairs a filter with its option, such as a limit.
     /// </summary>
-    public interface ICriteria<TOne, TTwo> where TOne : IFilter where TTwo : IOption
+    public interface ICriteria<TFilter, TOption> where TFilter : IFilter where TOption : IOption
     {
-        TOne Filter { get; set; }
-        TTwo Option { get; set; }
+        TFilter Filter { get; set; }
+        TOption Option { get; set; }
     }
 }
